@@ -1,0 +1,39 @@
+using IsSame.MAUI.Models;
+using System.Net.Http.Json;
+
+namespace IsSame.MAUI.Services
+{
+    public class ScanHistoryClientService
+    {
+        private readonly HttpClient _apiClient;
+
+        public ScanHistoryClientService()
+        {
+            _apiClient = new HttpClient { BaseAddress = new Uri("https://api.example:1443/") };
+
+        }
+
+        /// <summary>
+        /// Posts one scan record. Any failure, including a non-success status, is only written to
+        /// the console, so the caller cannot tell whether the record was stored.
+        /// </summary>
+        public async Task AddScanHistory(ScanData scanData)
+        {
+            try
+            {
+                var response = await _apiClient.PostAsJsonAsync("api/ScanHistories", scanData);
+
+                if (!response.IsSuccessStatusCode)
+                {
+                    var content = await response.Content.ReadAsStringAsync();
+                    throw new Exception("Failed to add scan history: " + response.ReasonPhrase + ", " + content);
+                }
+
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+            }
+        }
+    }
+}
