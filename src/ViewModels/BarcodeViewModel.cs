@@ -45,7 +45,7 @@ namespace IsSame.MAUI.ViewModels
             // exactly, with case counted.
             if (sourceIngredientCode.Length >= 9 && targetIngredientCode.Length >= 9)
                 if (!sourceIngredientCode.Substring(0, 9).Equals(targetIngredientCode.Substring(0, 9)))
-                    return "No.mp3";
+                    return "NO.mp3";
                 else
                     return "PASS3.mp3";
             else if (sourceIngredientCode != targetIngredientCode)
