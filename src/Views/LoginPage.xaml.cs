@@ -1,0 +1,9 @@
+namespace IsSame.MAUI.Views;
+
+public partial class LoginPage : ContentPage
+{
+    public LoginPage()
+    {
+        InitializeComponent();
+    }
+}
