@@ -10,7 +10,7 @@ namespace IsSame.MAUI.Services
 
         public AccessUserClientService()
         {
-            _apiClient = new HttpClient { BaseAddress = new Uri("https://api.example:1443/") };
+            _apiClient = new HttpClient { BaseAddress = new Uri(Environment.GetEnvironmentVariable("ISSAME_API_URL") ?? "https://api.example:1443/") };
         }
 
         /// <summary>

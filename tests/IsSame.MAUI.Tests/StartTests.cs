@@ -1,5 +1,4 @@
 using IsSame.MAUI.Views;
-using MauiHost;
 
 namespace IsSame.MAUI.Tests;
 
@@ -9,17 +8,10 @@ public class StartTests
     [Fact]
     public void Start_ShowsLoginPage_AndALoginWithNoServerAlertsAndStays()
     {
-        var output = new StringWriter();
-        Console.SetOut(output);
-        var platform = new PhonePlatform();
+        var platform = ApiServer.StartApp("http://127.0.0.1:1/", out var output);
         var page = Assert.IsType<LoginPage>(platform.CurrentPage);
 
-        platform.Run(() =>
-        {
-            page.FindByName<Entry>("EntryUserId").Text = "op1";
-            page.FindByName<Entry>("EntryPassword").Text = "secret";
-            page.FindByName<Button>("BtnLogin").SendClicked();
-        });
+        ApiServer.LogIn(platform, "op1", "1234");
 
         Assert.Contains("ALERT: Login Failed: Invalid user ID or password. Please try again.", output.ToString());
         Assert.Same(page, platform.CurrentPage);
