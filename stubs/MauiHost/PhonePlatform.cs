@@ -14,8 +14,6 @@ public class PhonePlatform : SynchronizationContext, IDispatcherProvider, IDispa
     private int operations;
     private Page? shown;
 
-    public Window Window { get; private set; } = null!;
-
     public Page CurrentPage => Shell.Current.CurrentPage;
 
     /// <summary>
@@ -29,11 +27,11 @@ public class PhonePlatform : SynchronizationContext, IDispatcherProvider, IDispa
             .AddKeyedSingleton<Func<Page, AlertArguments, Task<bool>>>("Microsoft.Maui.Controls.DisplayAlert", (_, _) => Alert)
             .BuildServiceProvider();
         var context = new MauiContext(services);
-        var app = (IApplication)MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>();
+        var app = MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>();
         Run(() =>
         {
-            Window = (Window)app.CreateWindow(new ActivationState(context));
-            Window.Handler = new PlainWindowHandler(context);
+            var window = app.CreateWindow(new ActivationState(context));
+            window.Handler = new PlainWindowHandler(context);
             Shell.Current.Handler = new PlainViewHandler(context);
             Shell.Current.Navigated += (_, _) => ShowIfChanged();
             ((IShellContentController)Shell.Current.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
