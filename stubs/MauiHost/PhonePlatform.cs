@@ -13,6 +13,7 @@ public class PhonePlatform : SynchronizationContext, IDispatcherProvider, IDispa
     private readonly BlockingCollection<Action> queue = new();
     private int operations;
     private Page? shown;
+    private readonly MauiContext context;
 
     public Page CurrentPage => Shell.Current.CurrentPage;
 
@@ -26,7 +27,7 @@ public class PhonePlatform : SynchronizationContext, IDispatcherProvider, IDispa
         var services = new ServiceCollection()
             .AddKeyedSingleton<Func<Page, AlertArguments, Task<bool>>>("Microsoft.Maui.Controls.DisplayAlert", (_, _) => Alert)
             .BuildServiceProvider();
-        var context = new MauiContext(services);
+        context = new MauiContext(services);
         var app = MauiProgram.CreateMauiApp().Services.GetRequiredService<IApplication>();
         Run(() =>
         {
@@ -77,6 +78,7 @@ public class PhonePlatform : SynchronizationContext, IDispatcherProvider, IDispa
         if (page == shown)
             return;
         shown = page;
+        page.Handler ??= new PlainViewHandler(context);
         foreach (var entry in page.GetVisualTreeDescendants().OfType<Entry>().Where(e => e.StyleId != null))
             entry.FocusChangeRequested += (_, _) => Console.WriteLine($"focus: {entry.StyleId}");
         Show();
