@@ -14,10 +14,10 @@ namespace IsSame.MAUI.Services
         }
 
         /// <summary>
-        /// Posts one scan record. Any failure, including a non-success status, is only written to
-        /// the console, so the caller cannot tell whether the record was stored.
+        /// Posts one scan record. Returns false on any failure, including a non-success status,
+        /// after writing it to the console, so the caller can tell whether the record was stored.
         /// </summary>
-        public async Task AddScanHistory(ScanData scanData)
+        public async Task<bool> AddScanHistory(ScanData scanData)
         {
             try
             {
@@ -29,10 +29,12 @@ namespace IsSame.MAUI.Services
                     throw new Exception("Failed to add scan history: " + response.ReasonPhrase + ", " + content);
                 }
 
+                return true;
             }
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                return false;
             }
         }
     }

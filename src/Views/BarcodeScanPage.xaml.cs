@@ -46,13 +46,16 @@ public partial class BarcodeScanPage : ContentPage
                 await Task.Delay(3000);
 
                 // Record 데이터를 만들어서 저장한다.
-                SaveScanData();
+                if (!await SaveScanData())
+                {
+                    // The record was not stored: the fields keep the scan so that it can be sent again.
+                    await DisplayAlertAsync("Save Failed", "The scan record was not stored. Please try again.", "OK");
+                    return;
+                }
 
                 // 입력 컨트롤 초기화
                 EntrySourceIngredientCode.Text = string.Empty;
-                // The fields are cleared only after SaveScanData has read them; SaveScanData is
-                // not awaited, but it builds its ScanData before its first await, so the old
-                // values are captured first.
+                // The fields are cleared only after SaveScanData has stored the record.
                 EntrySourceLotNumber.Text = string.Empty;
                 EntryTargetInredientCode.Text = string.Empty;
 
@@ -85,7 +88,7 @@ public partial class BarcodeScanPage : ContentPage
         EntrySourceIngredientCode.Focus();
     }
 
-    private async void SaveScanData()
+    private async Task<bool> SaveScanData()
     {
         ScanData scanData = new ScanData()
         {
@@ -96,8 +99,8 @@ public partial class BarcodeScanPage : ContentPage
             ScanDate = DateTime.Now
         };
 
-        // Because this method is async void, a failure here is not caught by the caller.
-        await scanHistoryClientService.AddScanHistory( scanData );
+        // Returns whether the record was stored, for the caller to clear the fields only then.
+        return await scanHistoryClientService.AddScanHistory( scanData );
     }
 
     private void EntrySourceIngredientCode_Completed( object sender, EventArgs e )

@@ -29,14 +29,14 @@ public class ApiTests(ApiServer api)
     }
 
     [Fact]
-    public async Task AddScanHistory_StoresTheRecord_AndReturnsQuietlyWhenNothingAnswers()
+    public async Task AddScanHistory_StoresTheRecord_AndReturnsFalseWhenNothingAnswers()
     {
         var scan = new ScanData { UserId = "op2", IngredientCode = "C-1", LotNumber = "L-7", IngredientCodeTarget = "C-1", ScanDate = DateTime.Now };
         Environment.SetEnvironmentVariable("ISSAME_API_URL", api.Url);
-        await new ScanHistoryClientService().AddScanHistory(scan);
+        Assert.True(await new ScanHistoryClientService().AddScanHistory(scan));
         Assert.Contains("\"UserId\":\"op2\",\"IngredientCode\":\"C-1\",\"LotNumber\":\"L-7\",\"IngredientCodeTarget\":\"C-1\"", File.ReadAllText(api.ScanFile));
 
         Environment.SetEnvironmentVariable("ISSAME_API_URL", "http://127.0.0.1:1/");
-        await new ScanHistoryClientService().AddScanHistory(scan);
+        Assert.False(await new ScanHistoryClientService().AddScanHistory(scan));
     }
 }

@@ -8,11 +8,11 @@ public class ScanPageTests(ApiServer api)
     private static readonly string[] Fields = ["EntrySourceIngredientCode", "EntrySourceLotNumber", "EntryTargetInredientCode"];
 
     /// <summary>
-    /// Opens the scan page for op2 by its Shell route and fills its three fields.
+    /// Opens the scan page for op2 by its Shell route, against the given web API, and fills its three fields.
     /// </summary>
-    private PhonePlatform OpenFilledScanPage(out StringWriter output)
+    private static PhonePlatform OpenFilledScanPage(string url, out StringWriter output)
     {
-        var platform = ApiServer.StartApp(api.Url, out output);
+        var platform = ApiServer.StartApp(url, out output);
         platform.Run(() => _ = Shell.Current.GoToAsync("BarcodeScanPage?UserId=op2"));
         var page = platform.CurrentPage;
         platform.Run(() =>
@@ -33,7 +33,7 @@ public class ScanPageTests(ApiServer api)
     [Fact]
     public void CompletedOnTheTarget_PlaysTheSound_StoresTheRecordAndClearsTheFields()
     {
-        var platform = OpenFilledScanPage(out var output);
+        var platform = OpenFilledScanPage(api.Url, out var output);
         var page = platform.CurrentPage;
         var before = output.ToString().Length;
 
@@ -46,9 +46,21 @@ public class ScanPageTests(ApiServer api)
     }
 
     [Fact]
+    public void CompletedOnTheTarget_WhenTheRecordIsNotStored_AlertsAndKeepsTheFields()
+    {
+        var platform = OpenFilledScanPage("http://127.0.0.1:1/", out var output);
+        var page = platform.CurrentPage;
+
+        platform.Run(() => page.FindByName<Entry>(Fields[2]).SendCompleted());
+
+        Assert.Contains("ALERT: Save Failed: ", output.ToString());
+        Assert.Equal("987654321Y", page.FindByName<Entry>(Fields[2]).Text);
+    }
+
+    [Fact]
     public void Initialize_ClearsTheFieldsAndFocusesTheSourceCode()
     {
-        var platform = OpenFilledScanPage(out var output);
+        var platform = OpenFilledScanPage(api.Url, out var output);
         var page = platform.CurrentPage;
         var before = output.ToString().Length;
 
